@@ -21,12 +21,13 @@ public class Site
 
     public static Site Admin()
     {
-        var site = new Site();
-        site.Get("Admin/Login.aspx");
-        site.Submit("btnSubmit", new() { ["txtUserName"] = "admin", ["txtPassword"] = Passwords.Admin });
+        var site = Login("admin@123");
         Assert.EndsWith("ProductHistory.aspx", site.Address.AbsolutePath);
         return site;
     }
+
+    public static Site Login(string password) =>
+        new Site().Get("Admin/Login.aspx").Submit("btnSubmit", new() { ["txtUserName"] = "admin", ["txtPassword"] = password });
 
     public Site Get(string path) => Send(http.GetAsync(path).Result);
 
@@ -127,8 +128,3 @@ public class Site
     }
 }
 
-/// <summary>The admin's password; a change-password test puts it back when it is done.</summary>
-public static class Passwords
-{
-    public static string Admin = "admin@123";
-}
