@@ -16,3 +16,42 @@ insert into state (statename) values ('Gujarat'), ('Maharashtra'), ('Rajasthan')
 create table category (c_id serial primary key, categoryname text not null);
 insert into category (categoryname) values ('Bitumen'), ('Emulsion'), ('Lubricants'), ('Greases'),
     ('Coolants'), ('Solvents'), ('Road Materials');
+
+create table subcategory (sc_id serial primary key, c_id int not null references category,
+    subcategoryname text not null, sc_description text, modifiedby int);
+
+create table city (city_id serial primary key, state_id int not null references state, cityname text not null,
+    transportpercent numeric, city_kilometer numeric, city_description text, modifiedby int);
+
+create table tax (tax_id serial primary key, cgst numeric, sgst numeric, igst numeric, modifiedby int);
+
+create table news_event (ne_id serial primary key, title text not null, imagename text not null default '',
+    ne_date date, discription text, modifiedby int);
+
+create table product (prd_id serial primary key, c_id int not null references category, sc_id int,
+    productname text not null, description text, location text, packages text, minquantity text,
+    basicprice numeric, barrelcost numeric, cgst numeric, sgst numeric, igst numeric,
+    instock boolean not null default false, prd_image text not null default '', productpdf text not null default '',
+    newarrival boolean not null default false, orderingno int, latitude double precision, longitude double precision,
+    modifiedby int);
+
+-- What every product list shows, for the admin grids and the app alike.
+create view product_list as
+    select p.prd_id as "Prd_Id", p.orderingno as "OrderingNo", p.productname as "ProductName",
+        p.description as "Description", p.c_id as "C_Id", c.categoryname as "CategoryName", p.sc_id as "SC_Id",
+        coalesce(s.subcategoryname, '') as "SubCategoryName", p.location as "Location", p.packages as "Packages",
+        p.minquantity as "MinQuantity", p.basicprice as "BasicPrice", p.barrelcost as "BarrelCost",
+        p.cgst as "CGST", p.sgst as "SGST", p.igst as "IGST",
+        case when p.instock then 'Yes' else 'No' end as "InStock", p.newarrival as "NewArrival",
+        p.prd_image as "Prd_Image", p.productpdf as "ProductPDF", p.latitude as "Latitude", p.longitude as "Longitude"
+    from product p join category c on c.c_id = p.c_id left join subcategory s on s.sc_id = p.sc_id;
+
+-- A comma list of ids, as the screens send it for a delete.
+create function id_list(ids text) returns int[] language sql immutable as $$
+    select coalesce(array_agg(x::int), '{}') from unnest(string_to_array(ids, ',')) x where trim(x) <> ''
+$$;
+
+-- '0', '' and NULL all mean "any".
+create function any_id(v text) returns int language sql immutable as $$
+    select case when coalesce(v, '') in ('', '0') then null else v::int end
+$$;

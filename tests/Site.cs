@@ -7,6 +7,7 @@ using Xunit;
 /// <summary>A browser on the started site: one cookie jar, the last page, and its form.</summary>
 public class Site
 {
+    public const string P = "ctl00$ContentPlaceHolder1$";
     public static readonly string Url = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080/";
     public static readonly string MailDir = Environment.GetEnvironmentVariable("MAIL_DIR");
     public static readonly string WebDir = Environment.GetEnvironmentVariable("WEB_DIR");
@@ -104,7 +105,13 @@ public class Site
         return Attr(Regex.Match(row, "<input[^>]*type=\"checkbox\"[^>]*>").Value, "name");
     }
 
-    public string Value(string name) => Fields().GetValueOrDefault(name);
+    public string Value(string name) => Fields().GetValueOrDefault(P + name);
+
+    /// <summary>Posts the admin form back with the content controls' fields changed, as a click on a button.</summary>
+    public Site Click(string button, params (string name, string value)[] changes) =>
+        Submit(button.Contains('$') ? button : P + button, changes.ToDictionary(c => P + c.name, c => c.value));
+
+    public static string Unique(string name) => name + "-" + Guid.NewGuid().ToString("N")[..6];
 
     public string Json(string method, Dictionary<string, string> form) =>
         http.PostAsync("ZallaTec.asmx/" + method, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
