@@ -111,6 +111,18 @@ public class Site
     public Site Click(string button, params (string name, string value)[] changes) =>
         Submit(button.Contains('$') ? button : P + button, changes.ToDictionary(c => P + c.name, c => c.value));
 
+    /// <summary>What the database holds: one line a row, cells split by '|'.</summary>
+    public static string Sql(string query)
+    {
+        var psi = new System.Diagnostics.ProcessStartInfo("psql", new[] { "-h", "127.0.0.1", "-U", "program", "-d", "program", "-Atc", query })
+            { RedirectStandardOutput = true };
+        psi.Environment["PGPASSWORD"] = "program";
+        using var p = System.Diagnostics.Process.Start(psi);
+        var output = p.StandardOutput.ReadToEnd().Trim();
+        p.WaitForExit();
+        return output;
+    }
+
     public static string Unique(string name) => name + "-" + Guid.NewGuid().ToString("N")[..6];
 
     public string Json(string method, Dictionary<string, string> form) =>
