@@ -83,7 +83,13 @@ public class Site
         {
             var multi = new MultipartFormDataContent();
             foreach (var f in fields) multi.Add(new StringContent(f.Value), f.Key);
-            foreach (var f in files) multi.Add(new ByteArrayContent(f.Value.data), f.Key, f.Value.name);
+            foreach (var f in files)
+            {
+                var part = new ByteArrayContent(f.Value.data);
+                part.Headers.ContentDisposition = new("form-data") { Name = $"\"{f.Key}\"", FileName = $"\"{f.Value.name}\"" };
+                part.Headers.ContentType = new("application/octet-stream");
+                multi.Add(part);
+            }
             content = multi;
         }
         return Send(http.PostAsync(new Uri(Address, action), content).Result);

@@ -30,9 +30,11 @@ public class ImageController
             int width = 200;
             int height = 200;
             resultImage = new Bitmap(width, height);
+            // Under Mono, MakeTransparent replaces the bitmap's native image, so it must run before
+            // a Graphics is taken from the bitmap.
+            resultImage.MakeTransparent();
             Graphics g = Graphics.FromImage(resultImage);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
-            resultImage.MakeTransparent();
             g.DrawImage(origImage, 0, 0, width, height);
             origImage.Dispose();
             g.Dispose();
@@ -58,9 +60,11 @@ public class ImageController
             int width = 160;
             int height = 160;
             resultImage = new Bitmap(width, height);
+            // Under Mono, MakeTransparent replaces the bitmap's native image, so it must run before
+            // a Graphics is taken from the bitmap.
+            resultImage.MakeTransparent();
             Graphics g = Graphics.FromImage(resultImage);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
-            resultImage.MakeTransparent();
             g.DrawImage(origImage, 0, 0, width, height);
             origImage.Dispose();
             g.Dispose();
