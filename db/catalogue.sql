@@ -168,3 +168,65 @@ begin
     end if;
     return next c;
 end $$;
+
+create function sp_masterproduct_details(prd_id text default null, c_id text default null, sc_id text default null,
+    productname text default null, description text default null, location text default null, packages text default null,
+    minquantity text default null, basicprice text default null, barrelcost text default null, cgst text default null,
+    sgst text default null, igst text default null, stock text default null, prd_image text default null,
+    productpdf text default null, newarrival text default null, latitude text default null, longitude text default null,
+    modifiedby text default null, mode text default null)
+returns setof refcursor language plpgsql as $$
+#variable_conflict use_variable
+declare c refcursor; id int; msg text;
+begin
+    if mode in ('SELECT', 'SELECTED') then
+        open c for select l.* from product_list l
+            where (any_id(c_id) is null or l."C_Id" = any_id(c_id))
+                and (any_id(sc_id) is null or l."SC_Id" = any_id(sc_id))
+                and l."ProductName" ilike '%' || coalesce(productname, '') || '%'
+                and (mode = 'SELECT' or l."NewArrival")
+            order by case when mode = 'SELECTED' then l."OrderingNo" end, l."Prd_Id" desc;
+    elsif mode = 'SELECTID' then
+        open c for select l.* from product_list l where l."Prd_Id" = prd_id::int;
+    elsif mode in ('INSERT', 'UPDATE') then
+        if coalesce(productname, '') = '' or any_id(c_id) is null then
+            open c for select 'Please enter the Product Name and select a Category' as "Result";
+            return next c;
+            return;
+        end if;
+        if mode = 'INSERT' then
+            insert into product (c_id, productname) values (c_id::int, productname) returning product.prd_id into id;
+        else
+            id := prd_id::int;
+        end if;
+        update product p set c_id = c_id::int, sc_id = any_id(sc_id), productname = productname,
+            description = description, location = location, packages = packages, minquantity = minquantity,
+            basicprice = basicprice::numeric, barrelcost = barrelcost::numeric, cgst = cgst::numeric,
+            sgst = sgst::numeric, igst = igst::numeric, instock = stock = '1', newarrival = newarrival = '1',
+            orderingno = case when newarrival <> '1' then null
+                else coalesce(p.orderingno, (select coalesce(max(q.orderingno), 0) + 1 from product q)) end,
+            prd_image = case when coalesce(prd_image, '') = '' then p.prd_image else id || prd_image end,
+            productpdf = case when coalesce(productpdf, '') = '' then p.productpdf else id || productpdf end,
+            latitude = latitude::double precision, longitude = longitude::double precision, modifiedby = modifiedby::int
+            where p.prd_id = id;
+        open c for select 'success~Product ' || case when mode = 'INSERT' then 'Saved' else 'Updated' end
+            || ' Successfully~' || id as "Result";
+    elsif mode = 'DELETE' then
+        delete from product p where p.prd_id = any (id_list(description));
+        open c for select 'success~Product Deleted Successfully' as "Result";
+    end if;
+    return next c;
+end $$;
+
+-- Swaps two new arrivals' places: @Prd_Id takes @NewOrderId, @PreviousPID takes @PreviousOrderId.
+create function sp_orderingno(prd_id text default null, previouspid text default null, neworderid text default null,
+    previousorderid text default null)
+returns setof refcursor language plpgsql as $$
+#variable_conflict use_variable
+declare c refcursor;
+begin
+    update product p set orderingno = neworderid::int where p.prd_id = prd_id::int;
+    update product p set orderingno = previousorderid::int where p.prd_id = previouspid::int;
+    open c for select 0 as "Result";
+    return next c;
+end $$;
