@@ -55,3 +55,8 @@ $$;
 create function any_id(v text) returns int language sql immutable as $$
     select case when coalesce(v, '') in ('', '0') then null else v::int end
 $$;
+
+-- The mobile app's accounts.
+create table app_user (uid serial primary key, uname text not null, upassword text not null,
+    emailid text not null unique, mobileno text, gstno text, uaddress text, ucity text, ustate text,
+    utype text, daddress text);

@@ -276,7 +276,7 @@ public class ZallaTec : System.Web.Services.WebService
                         string sEmailID = row[2].ToString();
                         if (PassWord != null && PassWord != "")
                         {
-                            string ReturnV = MailBodyClient(UserName, PassWord, sEmailID);
+                            string ReturnV = MailBodyClient(UserName, sEmailID, PassWord);
                             if (ReturnV == "success")
                             {
                                 dsLogin = "1";
