@@ -230,3 +230,41 @@ begin
     open c for select 0 as "Result";
     return next c;
 end $$;
+
+-- The app's product lists. SELECTPRODUCT: the count, then one page of products (nearest first
+-- when a position is given). CATEGORYPRODUCT: the count, the category, then one page of its
+-- products. SELECTSUBCATEGORY: the category's subcategories. Pages count from 1.
+create function ws_sp_product_details(prd_id text default null, c_id text default null, sc_id text default null,
+    pageindex text default null, pagesize text default null, latitude text default null, longitude text default null,
+    mode text default null)
+returns setof refcursor language plpgsql as $$
+#variable_conflict use_variable
+declare c1 refcursor; c2 refcursor; c3 refcursor;
+    size int := coalesce(nullif(pagesize, '')::int, 10);
+    skip int := (greatest(coalesce(nullif(pageindex, '')::int, 1), 1) - 1) * size;
+    lat double precision := latitude::double precision;
+    lng double precision := longitude::double precision;
+begin
+    if mode = 'SELECTSUBCATEGORY' then
+        open c1 for select s.sc_id as "SC_Id", s.subcategoryname as "SubCategoryName", s.c_id as "C_Id"
+            from subcategory s where s.c_id = c_id::int order by s.subcategoryname;
+        return next c1;
+        return;
+    end if;
+    open c1 for select count(*)::int as "TotalCount" from product_list l
+        where (any_id(c_id) is null or l."C_Id" = any_id(c_id)) and (any_id(sc_id) is null or l."SC_Id" = any_id(sc_id));
+    return next c1;
+    if mode = 'CATEGORYPRODUCT' then
+        open c2 for select k.c_id as "C_Id", k.categoryname as "CategoryName" from category k where k.c_id = any_id(c_id);
+        return next c2;
+    end if;
+    open c3 for select l.*, case when lat is null or lng is null or l."Latitude" is null then null
+                else round((6371 * 2 * asin(sqrt(power(sin(radians(l."Latitude" - lat) / 2), 2)
+                    + cos(radians(lat)) * cos(radians(l."Latitude")) * power(sin(radians(l."Longitude" - lng) / 2), 2))))::numeric, 2)
+            end as "Distance"
+        from product_list l
+        where (any_id(c_id) is null or l."C_Id" = any_id(c_id)) and (any_id(sc_id) is null or l."SC_Id" = any_id(sc_id))
+        order by "Distance" nulls last, l."Prd_Id"
+        offset skip limit size;
+    return next c3;
+end $$;

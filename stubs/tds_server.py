@@ -122,7 +122,7 @@ def column(name, oid):
     if oid == 16:
         return head + bytes([0x68, 1]) + b_varchar(name), \
             lambda v: b'\x00' if v is None else b'\x01' + bytes([1 if v else 0])
-    if oid in (700, 701):
+    if oid in (700, 701, 1700):
         return head + bytes([0x6D, 8]) + b_varchar(name), \
             lambda v: b'\x00' if v is None else b'\x08' + struct.pack('<d', float(v))
 
