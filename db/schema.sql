@@ -60,3 +60,20 @@ $$;
 create table app_user (uid serial primary key, uname text not null, upassword text not null,
     emailid text not null unique, mobileno text, gstno text, uaddress text, ucity text, ustate text,
     utype text, daddress text);
+
+-- Orders and invoices from the mobile app, and the payment gateway's answers.
+create table client_order (oid serial primary key, order_code text, order_date timestamp not null default now(),
+    oname text, olname text, oaddress text, ocontactno text, oemailid text, ocity text, ozip text, ostate text,
+    cur_type text, odesc text, bd_name text, bd_lname text, bd_address text, bd_contactno text, bd_emailid text,
+    bd_city text, bd_zip text, bd_state text, bd_desc text, paymode text, grandtotal text, gatewayresponse text,
+    paymentstatus text, shippingcharge text, country text, altercontactno text, discount text, paymentwise text,
+    gateway_status text, paid boolean not null default false, gateway_order_id text);
+create table client_order_line (oid int not null references client_order, prd_id int not null references product,
+    qty numeric not null, price numeric not null);
+create table transaction_response (tr_id serial primary key, pesponse_id text, oid int references client_order,
+    fields text[] not null, orderwise text);
+create table invoice (invoice_id serial primary key, invoice_code text, invoice_date timestamp not null default now(),
+    customer_name text, shipping_address text, billing_address text, email_id text, customer_gstno text,
+    placeofsupply text, taxable_amount text, total_tax text, transport_charge text, invoice_total text);
+create table invoice_line (invoice_id int not null references invoice, prd_id int not null references product,
+    qty numeric not null, price numeric not null, i_cgst numeric, i_sgst numeric, i_total numeric);
