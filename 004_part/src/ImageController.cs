@@ -60,8 +60,7 @@ public class ImageController
             int width = 160;
             int height = 160;
             resultImage = new Bitmap(width, height);
-            // Under Mono, MakeTransparent replaces the bitmap's native image, so it must run before
-            // a Graphics is taken from the bitmap.
+            // Before the Graphics is taken, as in CreateThumbnail.
             resultImage.MakeTransparent();
             Graphics g = Graphics.FromImage(resultImage);
             g.InterpolationMode = InterpolationMode.HighQualityBicubic;
