@@ -9,8 +9,6 @@ import socket
 import socketserver
 import struct
 import sys
-import datetime
-from decimal import Decimal
 
 import psycopg2
 
@@ -67,42 +65,17 @@ class Reader:
             out += self.take(n)
 
     def param_value(self):
-        """Reads TYPE_INFO and the value of one RPC parameter; returns it as text or None."""
+        """Reads TYPE_INFO and the value of one RPC parameter (the site sends ints and strings)."""
         t = self.u8()
-        if t in (0x26, 0x68, 0x6D, 0x6A, 0x6C, 0x6F):  # INTN, BITN, FLTN, DECIMALN, NUMERICN, DATETIMN
+        if t == 0x26:  # INTN
             self.u8()
-            if t in (0x6A, 0x6C):
-                self.take(2)
-                scale = self.data[self.pos - 1]
-            n = self.u8()
-            raw = self.take(n)
-            if n == 0:
-                return None
-            if t == 0x26:
-                return str(int.from_bytes(raw, 'little', signed=True))
-            if t == 0x68:
-                return '1' if raw[0] else '0'
-            if t == 0x6D:
-                return repr(struct.unpack('<d' if n == 8 else '<f', raw)[0])
-            if t in (0x6A, 0x6C):
-                v = Decimal(int.from_bytes(raw[1:], 'little')).scaleb(-scale)
-                return str(v if raw[0] else -v)
-            days, ticks = struct.unpack('<iI', raw)
-            d = datetime.datetime(1900, 1, 1) + datetime.timedelta(days=days, milliseconds=ticks * 10 / 3)
-            return d.strftime('%Y-%m-%d %H:%M:%S')
-        if t in (0x30, 0x34, 0x38, 0x7F):  # fixed INT1, INT2, INT4, INT8
-            size = {0x30: 1, 0x34: 2, 0x38: 4, 0x7F: 8}[t]
-            return str(int.from_bytes(self.take(size), 'little', signed=True))
-        if t in (0xE7, 0xA7, 0xEF, 0xAF, 0xA5, 0xAD):  # NVARCHAR, VARCHAR, NCHAR, CHAR, VARBINARY, BINARY
+            raw = self.take(self.u8())
+            return str(int.from_bytes(raw, 'little', signed=True)) if raw else None
+        if t == 0xE7:  # NVARCHAR
             maxlen = self.u16()
-            if t not in (0xA5, 0xAD):
-                self.take(5)
+            self.take(5)
             raw = self.plp() if maxlen == 0xFFFF else self.take_short()
-            if raw is None:
-                return None
-            if t in (0xE7, 0xEF):
-                return raw.decode('utf-16-le')
-            return raw.decode('latin-1') if t in (0xA7, 0xAF) else raw.hex()
+            return None if raw is None else raw.decode('utf-16-le')
         raise ValueError('parameter type 0x%02x is not supported' % t)
 
     def take_short(self):
@@ -116,9 +89,6 @@ def column(name, oid):
     if oid in (21, 23):
         return head + bytes([0x26, 4]) + b_varchar(name), \
             lambda v: b'\x00' if v is None else b'\x04' + struct.pack('<i', v)
-    if oid == 20:
-        return head + bytes([0x26, 8]) + b_varchar(name), \
-            lambda v: b'\x00' if v is None else b'\x08' + struct.pack('<q', v)
     if oid == 16:
         return head + bytes([0x68, 1]) + b_varchar(name), \
             lambda v: b'\x00' if v is None else b'\x01' + bytes([1 if v else 0])
