@@ -98,18 +98,13 @@ public class Site
     public string Alerts => string.Join("|", Regex.Matches(Html, "alert\\('((?:[^'\\\\]|\\\\.)*)'\\)").Select(m => Regex.Unescape(m.Groups[1].Value)));
 
     /// <summary>The name of the button with this text in the grid row that shows the given text.</summary>
-    public string RowButton(string rowText, string buttonText)
-    {
-        var row = Regex.Matches(Html, "<tr.*?</tr>", RegexOptions.Singleline).First(r => r.Value.Contains(rowText)).Value;
-        return Attr(Regex.Match(row, "<input[^>]*value=\"" + buttonText + "\"[^>]*>").Value, "name");
-    }
+    public string RowButton(string rowText, string buttonText) =>
+        Attr(Regex.Match(Row(rowText), "<input[^>]*value=\"" + buttonText + "\"[^>]*>").Value, "name");
 
     /// <summary>The name of the delete box in the grid row that shows the given text.</summary>
-    public string RowBox(string rowText)
-    {
-        var row = Regex.Matches(Html, "<tr.*?</tr>", RegexOptions.Singleline).First(r => r.Value.Contains(rowText)).Value;
-        return Attr(Regex.Match(row, "<input[^>]*type=\"checkbox\"[^>]*>").Value, "name");
-    }
+    public string RowBox(string rowText) => Attr(Regex.Match(Row(rowText), "<input[^>]*type=\"checkbox\"[^>]*>").Value, "name");
+
+    string Row(string text) => Regex.Matches(Html, "<tr.*?</tr>", RegexOptions.Singleline).First(r => r.Value.Contains(text)).Value;
 
     public string Value(string name) => Fields().GetValueOrDefault(P + name);
 
