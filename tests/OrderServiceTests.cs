@@ -45,7 +45,9 @@ public class OrderServiceTests
         var admin = Assert.Single(Site.MailsTo("orders@shop.example"), m => m.Contains("Order Id:-  " + code));
         Assert.Contains(names[0], admin);
         Assert.Contains("501.00", admin);
-        Assert.Contains(names[1], Assert.Single(Site.MailsTo(email)));
+        string client = Assert.Single(Site.MailsTo(email));
+        Assert.Contains(names[1], client);
+        Assert.DoesNotMatch("#\\w+#", client);
 
         code = Order("2", email, string.Join(",", ids), "Failure")[0].GetProperty("orderid").GetString();
         Assert.Equal("f|Failure", Site.Sql($"select paid, gateway_status from client_order where order_code = '{code}'"));
