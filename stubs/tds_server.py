@@ -5,7 +5,6 @@
 # A PostgreSQL error goes back as an SQL error. It holds no project logic.
 # Usage: python3 tds_server.py PORT "postgres connection string"
 import re
-import socket
 import socketserver
 import struct
 import sys
@@ -174,7 +173,7 @@ class Handler(socketserver.BaseRequestHandler):
         n = r.u16()
         if n == 0xFFFF:
             return self.error('Procedure ids are not supported.') + done(0xFE, 0x02)
-        proc = r.text(n).strip('[]').split('.')[-1].strip('[]')
+        proc = r.text(n).split('.')[-1].strip('[]')
         r.u16()
         names, values = [], []
         while r.pos < len(r.data):
