@@ -65,5 +65,9 @@ public class AccountServiceTests
         string unknown = Site.Unique("nobody") + "@app.example";
         Assert.Equal("Email Id is not registered", Status(Result(app.Json("ForgotPassword", new() { ["EmailId"] = unknown }))));
         Assert.Empty(Site.MailsTo(unknown));
+
+        string mistyped = Site.Unique("dee") + ".app.example";
+        SignUp(mistyped);
+        Assert.Equal("0", Status(Result(app.Json("ForgotPassword", new() { ["EmailId"] = mistyped }))));
     }
 }

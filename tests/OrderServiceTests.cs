@@ -17,14 +17,14 @@ public class OrderServiceTests
         "order_id=GW77&tracking_id=T1&bank_ref_no=B1&order_status=" + status + "&"
         + string.Join("&", Enumerable.Range(4, 40).Select(i => $"f{i}=v{i}"));
 
-    System.Text.Json.JsonElement[] Order(string method, string email, string productIds, string status) =>
+    System.Text.Json.JsonElement[] Order(string method, string email, string productIds, string status, string gateway = null) =>
         AccountServiceTests.Result(app.Json("SaveOrderDetails", new()
         {
             ["Firstname"] = "Ravi", ["lastname"] = "Shah", ["Address"] = "12 Canal Road", ["Phone"] = "9811111111", ["EmailId"] = email,
             ["State"] = "Gujarat", ["City"] = "Surat", ["Zip"] = "395001", ["Currency"] = "0", ["deliveryfname"] = "Mira",
             ["deliverylname"] = "Shah", ["deliveryaddress"] = "4 Port Lane", ["deliveryphone"] = "9822222222",
             ["deliveryemail"] = email, ["deliverystate"] = "Maharashtra", ["deliverycity"] = "Pune", ["deliveryzip"] = "411001",
-            ["Comment"] = "Ring first", ["paymentmethod"] = method, ["grandtotal"] = "1102", ["gatewayresponse"] = Gateway(status),
+            ["Comment"] = "Ring first", ["paymentmethod"] = method, ["grandtotal"] = "1102", ["gatewayresponse"] = gateway ?? Gateway(status),
             ["paymentstatus"] = status, ["Productid"] = productIds, ["Quantity"] = "2,3", ["Price"] = "250.5,200",
             ["ShippingCharge"] = "50", ["Country"] = "India", ["AlterContactNo"] = "9833333333", ["discount"] = "0",
         }));
@@ -51,6 +51,9 @@ public class OrderServiceTests
 
         code = Order("2", email, string.Join(",", ids), "Failure")[0].GetProperty("orderid").GetString();
         Assert.Equal("f|Failure", Site.Sql($"select paid, gateway_status from client_order where order_code = '{code}'"));
+
+        code = Order("1", email, string.Join(",", ids), "", "order_id=GW78&tracking_id=T2&bank_ref_no=B2&order_status=Aborted")[0].GetProperty("orderid").GetString();
+        Assert.Equal("f|Aborted|GW78", Site.Sql($"select paid, gateway_status, (select fields[1] from transaction_response t where t.oid = o.oid) from client_order o where order_code = '{code}'"));
     }
 
     [Fact]
@@ -89,11 +92,11 @@ public class OrderServiceTests
     {
         string email = Site.Unique("lead") + "@buyer.example";
         var send = (string to) => AccountServiceTests.Result(app.Json("SendEnquiryMail", new()
-            { ["Name"] = "Lead", ["Address"] = "Ring Road", ["MobileNo"] = "98444", ["EmailId"] = to, ["Enquiry"] = "Need 40 drums " + email }))[0]
+            { ["Name"] = "Lead & Co", ["Address"] = "Ring Road", ["MobileNo"] = "98444", ["EmailId"] = to, ["Enquiry"] = "Need <40> drums " + email }))[0]
             .GetProperty("success").GetString();
         Assert.Equal("1", send(email));
-        Assert.Single(Site.MailsTo("orders@shop.example"), m => m.Contains("Enquiry: Need 40 drums " + email));
-        Assert.Contains("Dear Lead,", Assert.Single(Site.MailsTo(email)));
+        Assert.Single(Site.MailsTo("orders@shop.example"), m => m.Contains("Enquiry: Need &lt;40&gt; drums " + email));
+        Assert.Contains("Dear Lead &amp; Co,", Assert.Single(Site.MailsTo(email)));
         Assert.Equal("0", send("not an address"));
     }
 }

@@ -68,8 +68,11 @@ public class ClsCommon
             // plain text.
             AlternateView plainView = AlternateView.CreateAlternateViewFromString(body.ToString(), null, "text/html");
             mail.AlternateViews.Add(plainView);
-            SmtpClient.Send(mail);
-            mail.Dispose();
+            using (SmtpClient)
+            using (mail)
+            {
+                SmtpClient.Send(mail);
+            }
             result = "Success! Your message has been sent to us.";
 
         }
@@ -244,7 +247,7 @@ public class ClsCommon
             string[] strArray = strQuery.Split(',');
 
             // Only matches in the country component IN are accepted.
-            string strwhere = "&address=" + LocationStr.ToString() + "&components=country:IN";
+            string strwhere = "&address=" + HttpUtility.UrlEncode(LocationStr) + "&components=country:IN";
             string strGmapUrl = ConfigurationManager.AppSettings["GMapDM"].ToString();
             string strRdbGeocodekey = ConfigurationManager.AppSettings["RdbGeocodekey"].ToString();
             // The configured base URL is joined directly to "key=", so it must already end with

@@ -44,6 +44,7 @@ public class Connection
         }
         catch (Exception)
         {
+            throw;
         }
         return sobj_Conn;
     }
@@ -57,10 +58,10 @@ public class Connection
             cobjComm.CommandTimeout = 2000;
             cobjComm.Connection = funGetDBConnectionInstance();
             cobjDA.SelectCommand = cobjComm;
-            // The connection stays open for the reader. The caller must close the reader before
-            // using this instance again, because the next call reuses the same command and, while
-            // it is still open, the same connection.
-            SqlDataReader objReaderComm = cobjComm.ExecuteReader();
+            // The connection stays open for the reader, and closing the reader closes it. The caller
+            // must close the reader before using this instance again, because the next call reuses
+            // the same command.
+            SqlDataReader objReaderComm = cobjComm.ExecuteReader(CommandBehavior.CloseConnection);
             return objReaderComm;
         }
 
@@ -83,14 +84,8 @@ public class Connection
             cobjComm.CommandText = pstrquery;
             cobjComm.Connection = funGetDBConnectionInstance();
             cobjDA.SelectCommand = cobjComm;
-            // A query that returns no rows makes ExecuteScalar give null, and ToString then
-            // throws. A database NULL gives an empty string.
-            strReturnValue = cobjComm.ExecuteScalar().ToString();
-            // After closing and disposing, the next call to funGetDBConnectionInstance sees a
-            // state that is not open and builds a fresh connection.
-            cobjComm.Connection.Close();
-            cobjComm.Connection.Dispose();
-            cobjComm.Connection = null;
+            // No rows and a database NULL both give an empty string.
+            strReturnValue = Convert.ToString(cobjComm.ExecuteScalar());
             return strReturnValue;
         }
         catch
@@ -100,6 +95,14 @@ public class Connection
         finally
         {
             cobjComm.Parameters.Clear();
+            // After closing and disposing, the next call to funGetDBConnectionInstance sees a
+            // state that is not open and builds a fresh connection.
+            if (cobjComm.Connection != null)
+            {
+                cobjComm.Connection.Close();
+                cobjComm.Connection.Dispose();
+                cobjComm.Connection = null;
+            }
         }
     }
     public string funPopulateScaler(string pstrQuery, SqlParameter[] pParamList, int piParamCount)
@@ -124,8 +127,6 @@ public class Connection
             // empty result cannot be told apart from an empty value. The result is also kept in
             // StrRetValue.
             StrRetValue = Convert.ToString(cobjComm.ExecuteScalar());
-            cobjComm.Connection.Close();
-            cobjComm.Connection.Dispose();
             return StrRetValue;
         }
         catch (Exception)
@@ -135,6 +136,11 @@ public class Connection
         finally
         {
             cobjComm.Parameters.Clear();
+            if (cobjComm.Connection != null)
+            {
+                cobjComm.Connection.Close();
+                cobjComm.Connection.Dispose();
+            }
         }
     }
 
@@ -156,8 +162,6 @@ public class Connection
             cobjDA.SelectCommand = cobjComm;
             // No rows gives 0. A database NULL or a non-numeric value throws instead.
             intReturnValue = Convert.ToInt32(cobjComm.ExecuteScalar());
-            cobjComm.Connection.Close();
-            cobjComm.Connection.Dispose();
             return intReturnValue;
         }
         catch (Exception)
@@ -167,6 +171,11 @@ public class Connection
         finally
         {
             cobjComm.Parameters.Clear();
+            if (cobjComm.Connection != null)
+            {
+                cobjComm.Connection.Close();
+                cobjComm.Connection.Dispose();
+            }
         }
     }
 
@@ -186,9 +195,6 @@ public class Connection
                 }
                 cobjComm.Connection = funGetDBConnectionInstance();
                 intret = cobjComm.ExecuteNonQuery();
-                cobjComm.Connection.Close();
-                cobjComm.Connection.Dispose();
-                cobjComm.Connection = null;
                 System.Data.OleDb.OleDbConnection.ReleaseObjectPool();
             }
             catch (Exception)
@@ -200,6 +206,12 @@ public class Connection
         finally
         {
             cobjComm.Parameters.Clear();
+            if (cobjComm.Connection != null)
+            {
+                cobjComm.Connection.Close();
+                cobjComm.Connection.Dispose();
+                cobjComm.Connection = null;
+            }
         }
         return (intret);
     }
@@ -222,8 +234,6 @@ public class Connection
             // On any failure this method returns null rather than throwing, so callers must check
             // for null.
             cobjDA.Fill(objDt);
-            cobjComm.Connection.Close();
-            cobjComm.Connection.Dispose();
         }
         catch (Exception)
         {
@@ -232,6 +242,11 @@ public class Connection
         finally
         {
             cobjComm.Parameters.Clear();
+            if (cobjComm.Connection != null)
+            {
+                cobjComm.Connection.Close();
+                cobjComm.Connection.Dispose();
+            }
         }
         return objDt;
     }
@@ -255,8 +270,6 @@ public class Connection
             cobjDA.SelectCommand = cobjComm;
             // Fill adds one table per result set the procedure returns, in order.
             cobjDA.Fill(objDS);
-            cobjComm.Connection.Close();
-            cobjComm.Connection.Dispose();
             return objDS;
         }
         catch (Exception ex)
@@ -266,6 +279,11 @@ public class Connection
         finally
         {
             cobjComm.Parameters.Clear();
+            if (cobjComm.Connection != null)
+            {
+                cobjComm.Connection.Close();
+                cobjComm.Connection.Dispose();
+            }
         }
 
     }
@@ -307,8 +325,11 @@ public class Connection
             System.Net.NetworkCredential mailAuthentication = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["SMTPUserName"], System.Configuration.ConfigurationManager.AppSettings["SMTPPassword"]);
             smtp.Credentials = mailAuthentication;
 
-            smtp.Send(Msg);
-            Msg.Dispose();
+            using (smtp)
+            using (Msg)
+            {
+                smtp.Send(Msg);
+            }
             retval = "success";
         }
         catch (Exception ex)
@@ -342,8 +363,11 @@ public class Connection
             System.Net.NetworkCredential mailAuthentication = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["SMTPUserName"], System.Configuration.ConfigurationManager.AppSettings["SMTPPassword"]);
             smtp.Credentials = mailAuthentication;
 
-            smtp.Send(Msg);
-            Msg.Dispose();
+            using (smtp)
+            using (Msg)
+            {
+                smtp.Send(Msg);
+            }
             retval = "success";
         }
         catch (Exception ex)
@@ -408,8 +432,11 @@ public class Connection
             System.Net.NetworkCredential mailAuthentication = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["SMTPUserName"], System.Configuration.ConfigurationManager.AppSettings["SMTPPassword"]);
             smtp.Credentials = mailAuthentication;
             
-            smtp.Send(Msg);            
-            Msg.Dispose();
+            using (smtp)
+            using (Msg)
+            {
+                smtp.Send(Msg);
+            }
             retval = "success";
         }
         catch (Exception ex)

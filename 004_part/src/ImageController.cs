@@ -121,6 +121,7 @@ public class ImageController
             // draw the image into the target bitmap
             g.DrawImage(origImage, 0, 0, thumbWidth, thumbHeight);
             origImage.Dispose();
+            g.Dispose();
         }
         catch (Exception ex)
         {
@@ -145,8 +146,8 @@ public class ImageController
            for (int x = 0; x < width; x++)
            {
                // Each pixel takes four bytes with no row padding. The fourth byte is alpha and the
-               // first three are red, green and blue. Rows are filled from the bottom up.
-               bmp.SetPixel(x, (height - 1) - y, Color.FromArgb(buf[index + 3], buf[index + 0], buf[index + 1], buf[index + 2]));
+               // first three are blue, green and red. Rows are filled from the bottom up.
+               bmp.SetPixel(x, (height - 1) - y, Color.FromArgb(buf[index + 3], buf[index + 2], buf[index + 1], buf[index + 0]));
                index += 4;
            }
        }

@@ -303,19 +303,20 @@ public class ZallaTec : System.Web.Services.WebService
         }
         var rows = new List<Dictionary<string, object>>();
         Dictionary<string, object> row2 = null;
-        if (dsLoginDetail != null && dsLoginDetail.Rows.Count > 0)
+        // A failed mail ("0") stands over the account's status; an error ("-1") has its row already.
+        if (dsLogin != "0" && dsLoginDetail != null && dsLoginDetail.Rows.Count > 0)
         {
             string[] USERMASTER = (dsLoginDetail.Rows[0][0].ToString()).Split('~');
             dsLogin = USERMASTER[0];
         }
-        if (dsLoginDetail.Columns.Count == 1)
+        if (dsLoginDetail.Columns.Count == 1 && dtblLogin.Columns.Count == 0)
         {
             dtblLogin.Columns.Add("success");
             DataRow dr = dtblLogin.NewRow();
             dr[0] = dsLogin;
             dtblLogin.Rows.Add(dr);
         }
-        else if (dsLoginDetail != null && dsLoginDetail.Rows.Count > 0)
+        else if (dtblLogin.Columns.Count == 0 && dsLoginDetail != null && dsLoginDetail.Rows.Count > 0)
         {
             dtblLogin = dsLoginDetail;
         }
@@ -352,11 +353,11 @@ public class ZallaTec : System.Web.Services.WebService
     {
         StringBuilder strMailBody = new StringBuilder();
         strMailBody = ReadHtmlFile(Server.MapPath("Template/EnquiryTemplate.html"));
-        strMailBody.Replace("#Name#", Name);
-        strMailBody.Replace("#Address#", Address);
-        strMailBody.Replace("#MobileNo#", MobileNo);
-        strMailBody.Replace("#EmailId#", EmailId);
-        strMailBody.Replace("#Enquiry#", Enquiry);
+        strMailBody.Replace("#Name#", HttpUtility.HtmlEncode(Name));
+        strMailBody.Replace("#Address#", HttpUtility.HtmlEncode(Address));
+        strMailBody.Replace("#MobileNo#", HttpUtility.HtmlEncode(MobileNo));
+        strMailBody.Replace("#EmailId#", HttpUtility.HtmlEncode(EmailId));
+        strMailBody.Replace("#Enquiry#", HttpUtility.HtmlEncode(Enquiry));
         string sMsg = "";
         try
         {
@@ -375,8 +376,11 @@ public class ZallaTec : System.Web.Services.WebService
 
 
             strSMTP1.Credentials = strNoctter1;
-            strSMTP1.Send(strMailMessage);
-            strMailMessage.Dispose();
+            using (strSMTP1)
+            using (strMailMessage)
+            {
+                strSMTP1.Send(strMailMessage);
+            }
             sMsg = "1";
         }
         catch (Exception ex)
@@ -420,7 +424,7 @@ public class ZallaTec : System.Web.Services.WebService
     {
         StringBuilder strMailBody = new StringBuilder();
         strMailBody = ReadHtmlFile(Server.MapPath("Template/ThanksForEnquiry.html"));
-        strMailBody.Replace("#Name#", Name);
+        strMailBody.Replace("#Name#", HttpUtility.HtmlEncode(Name));
 
         string sMsg = "";
         try
@@ -439,8 +443,11 @@ public class ZallaTec : System.Web.Services.WebService
             NetworkCredential strNoctter1 = new NetworkCredential(ConfigurationManager.AppSettings["SMTPUserName"], ConfigurationManager.AppSettings["SMTPPassword"]);
 
             strSMTP1.Credentials = strNoctter1;
-            strSMTP1.Send(strMailMessage);
-            strMailMessage.Dispose();
+            using (strSMTP1)
+            using (strMailMessage)
+            {
+                strSMTP1.Send(strMailMessage);
+            }
             sMsg = "1";
         }
         catch (Exception ex)
@@ -711,6 +718,11 @@ public class ZallaTec : System.Web.Services.WebService
                         EncServie.Add(key, value);
                     }
                 }
+                // Fields the gateway left out are read as empty.
+                for (int i = EncServie.Count; i < 42; i++)
+                {
+                    EncServie.Add("FIELD_" + i, string.Empty);
+                }
                 dsOrder = objOrderdetails.SaveOrderDetails("0", Firstname, Address, Phone, EmailId, Comment, string.Empty, City, Zip, Currency, State, lastname, deliveryfname, deliverylname, deliveryaddress, deliveryphone, deliveryemail, deliverycity, deliveryzip, "0", deliverystate, paymentmethod, grandtotal, gatewayresponse, paymentstatus, Productid, Quantity, Price, ShippingCharge, Country, AlterContactNo, discount, "1", "Insert");
                 string strUpdateorder1 = dsOrder.Tables[0].Rows[0][0].ToString();
                 string[] OrderMaster = strUpdateorder1.Split('~');
@@ -848,6 +860,11 @@ public class ZallaTec : System.Web.Services.WebService
                         string value = parts[1].Trim();
                         EncServieRes.Add(key, value);
                     }
+                }
+                // Fields the gateway left out are read as empty.
+                for (int i = EncServieRes.Count; i < 42; i++)
+                {
+                    EncServieRes.Add("FIELD_" + i, string.Empty);
                 }
 
                 #region  databaseinsert
