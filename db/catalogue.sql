@@ -90,7 +90,7 @@ begin
             msg := 'success~City Saved Successfully';
         else
             update city t set state_id = state_id::int, cityname = cityname, transportpercent = transportpercent::numeric,
-                city_kilometer = coalesce(city_kilometer::numeric, t.city_kilometer), modifiedby = modifiedby::int
+                city_kilometer = city_kilometer::numeric, modifiedby = modifiedby::int
                 where t.city_id = city_id::int;
             msg := 'success~City Updated Successfully';
         end if;

@@ -26,10 +26,11 @@ public class CityTaxTests
         Assert.Contains(surat, site.Html);
 
         site.Submit(site.RowButton(surat, "Edit"));
-        Assert.Equal((surat, "4", "1"), (site.Value("txtCity"), site.Value("txtTP"), site.Value("ddlState")));
+        Assert.Equal((surat, "4", "1", "250"), (site.Value("txtCity"), site.Value("txtTP"), site.Value("ddlState"), site.Value("txtkilometer")));
         site.Click("btnSave", ("txtCity", renamed), ("txtTP", "5"));
         Assert.Equal("City Updated Successfully", site.Alerts);
-        Assert.Matches(renamed + "</td><td>Gujarat</td><td>5</td>", site.Html);
+        Assert.Matches(renamed + "</td><td>Gujarat</td><td>5</td><td>250", site.Html);
+        Assert.Equal("", site.Value("txtkilometer"));
 
         site.Click("btnDelete");
         Assert.Equal("Please Check Atleast One Category For Delete...", site.Alerts);

@@ -55,6 +55,8 @@ public class ProductTests
         Save(site, name, "1", new[] { "ChkBulk" }, location: "Surat");
         Assert.Equal("Product Saved Successfully", site.Alerts);
         Assert.Equal("Surat|21.1702|72.8311", Site.Sql($"select location, latitude, longitude from product where prd_id = {Id(name)}"));
+        Save(site.Get("Admin/Product.aspx"), name += "D", "1", new[] { "ChkBulk" }, location: "Daman & Diu");
+        Assert.Equal("20.4283|72.8397", Site.Sql($"select latitude, longitude from product where prd_id = {Id(name)}"));
     }
 
     [Fact]
@@ -85,6 +87,8 @@ public class ProductTests
         site.Click("btnSearch", ("ddlSubCategory", Regex.Match(site.Html, "value=\"(\\d+)\">" + sub + "<").Groups[1].Value));
         Assert.Contains(inSub, site.Html);
         Assert.DoesNotContain(other, site.Html);
+        site.Submit(null, new() { [Site.P + "ddlCategory"] = "0" }, Site.P + "ddlCategory");
+        Assert.Contains(other, site.Click("btnSearch").Html);
         site.Click("btnRefresh");
         site.Click("btnSearch", ("txtProduct", other));
         Assert.Contains(other, site.Html);

@@ -46,7 +46,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + ex.Message + "')", true);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
     }
 
@@ -84,7 +84,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + ex.Message + "')", true);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
     }
     protected void btnSave_Click(object sender, EventArgs e)
@@ -123,7 +123,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + ex.Message + "')", true);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
     }
 
@@ -208,7 +208,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + ex.Message + "')", true);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
     }
     #endregion
@@ -222,7 +222,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
     protected void btnRefresh_Click(object sender, EventArgs e)
     {
 
-        lblTitle.Text = txtTitle.Text;
+        lblTitle.Text = "";
         FillGrid();
     }
 
@@ -239,7 +239,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + ex.Message + "')", true);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
 
     }
@@ -268,7 +268,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + ex.Message + "')", true);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
     }
 

@@ -17,7 +17,7 @@ public partial class Admin_Product : System.Web.UI.Page
         public void GeoCode()
         {
             StreamReader stream = null;
-            string uri = string.Format("http://maps.googleapis.com/maps/api/geocode/xml?address=" + Address + "&sensor=false");
+            string uri = string.Format("http://maps.googleapis.com/maps/api/geocode/xml?address={0}&sensor=false", HttpUtility.UrlEncode(Address));
             WebClient client = new WebClient();
             try
             {
@@ -198,7 +198,7 @@ public partial class Admin_Product : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + ex.Message + "')", true);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
     }
     private void FillCategory()
@@ -222,7 +222,7 @@ public partial class Admin_Product : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + ex.Message + "')", true);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
     }
     protected void ddlCategory_SelectedIndexChanged(object sender, EventArgs e)
@@ -232,6 +232,11 @@ public partial class Admin_Product : System.Web.UI.Page
             if (ddlCategory.SelectedIndex != 0)
             {
                 FillSubCategory(ddlCategory.SelectedValue);
+            }
+            else
+            {
+                ddlSubCategory.Items.Clear();
+                ddlSubCategory.Items.Insert(0, new ListItem("--Select--", "0"));
             }
             if (ddlCategory.SelectedValue == "1" || ddlCategory.SelectedValue == "7")
             {
@@ -269,7 +274,7 @@ public partial class Admin_Product : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + ex.Message + "')", true);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
 
     }

@@ -119,7 +119,7 @@ public partial class Admin_City : System.Web.UI.Page
     /// </summary>
     private void clearall()
     {
-        txtCity.Text = txtTP.Text = "";
+        txtCity.Text = txtTP.Text = txtkilometer.Text = "";
         ddlState.SelectedIndex = 0;
         btnSave.Text = "Save";
     }
@@ -288,6 +288,7 @@ public partial class Admin_City : System.Web.UI.Page
                 lblCityId.Text = ds.Tables[0].Rows[0]["City_Id"].ToString();
                 txtCity.Text = ds.Tables[0].Rows[0]["CityName"].ToString();
                 txtTP.Text = ds.Tables[0].Rows[0]["TransportPercent"].ToString();
+                txtkilometer.Text = ds.Tables[0].Rows[0]["City_Kilometer"].ToString();
                 ddlState.SelectedValue = ds.Tables[0].Rows[0]["State_Id"].ToString();
                 btnSave.Text = "Update";
             }

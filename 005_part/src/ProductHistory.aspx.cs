@@ -68,6 +68,12 @@ public partial class Admin_ProductHistory : System.Web.UI.Page
             {
                 FillSubCategory(ddlCategory.SelectedValue);
             }
+            else
+            {
+                // Back on the placeholder, the previous category's subcategories go.
+                ddlSubCategory.Items.Clear();
+                ddlSubCategory.Items.Insert(0, new ListItem("--Select--", "0"));
+            }
         }
         catch (Exception)
         {
@@ -157,8 +163,8 @@ public partial class Admin_ProductHistory : System.Web.UI.Page
             dsProduct = obj.MasterProduct_Details("", ddlCategory.SelectedValue, ddlSubCategory.SelectedValue, txtProduct.Text.Trim(), "", "", "", "", "0", "0", "0", "0", "0", "", "", "", "", "", "", "", "SELECT");
             if (dsProduct.Tables[0].Rows.Count > 0)
             {
-                // Any fill from the first page resets the stored page number.
-                Session["pageNumber"] = "0";
+                // The stored page number follows the grid's page.
+                Session["pageNumber"] = grdProduct.PageIndex.ToString();
                 grdProduct.DataSource = dsProduct.Tables[0];
                 grdProduct.DataBind();
             }
@@ -380,8 +386,9 @@ public partial class Admin_ProductHistory : System.Web.UI.Page
                 FillgrdNewArrival();
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "ErrorPopUp", "alert('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "')", true);
         }
         finally
         {

@@ -26,7 +26,7 @@ public partial class Admin_Tax : System.Web.UI.Page
     /// <summary>
     /// Sets the save mode from the stored tax row. With rows present, the caption becomes "Update"
     /// and lblTaxId takes the part after the first "~" in the first cell. For example, "x~5" gives
-    /// 5. With no rows, it becomes "Save".
+    /// 5. With no rows, or a "NOT EXISTS" cell, it becomes "Save".
     /// </summary>
     private void CheckTaxStatus()
     {
@@ -37,7 +37,7 @@ public partial class Admin_Tax : System.Web.UI.Page
             ds = objcat.Tax_Details(string.Empty, "CHECK");
             if (ds.Tables[0].Rows.Count > 0)
             {
-                if (ds.ToString() == "NOT EXISTS")
+                if (ds.Tables[0].Rows[0][0].ToString() == "NOT EXISTS")
                 {
                     btnSave.Text = "Save";
                 }
