@@ -28,7 +28,7 @@ public class PageTests
         Assert.Equal(before + 1, admin.Count);
         Assert.Contains(admin, m => m.Contains("Subject: New Enquiry") && m.Contains("Name: Ann &lt;" + sender + "&gt;"));
         var thanks = Assert.Single(Site.MailsTo(sender));
-        Assert.Contains("Subject: Your Password", thanks);
+        Assert.Contains("Subject: Thank You For Your Enquiry", thanks);
         Assert.Contains("Dear Ann &lt;" + sender + "&gt;,", thanks);
     }
 }

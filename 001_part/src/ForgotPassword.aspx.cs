@@ -36,7 +36,7 @@ public partial class Admin_ForgotPassword : System.Web.UI.Page
                         string emailvalid = MailBodyClient(txtuName.Text, txtemail.Text, pass);
                         if (emailvalid != "success")
                         {
-                            lblmsg.Text = "";
+                            lblmsg.Text = emailvalid;
                         }
 
                     }
@@ -65,7 +65,7 @@ public partial class Admin_ForgotPassword : System.Web.UI.Page
         string strmsg = System.Configuration.ConfigurationManager.AppSettings["Forgotpassword"];
         StringBuilder builder = new StringBuilder();
         builder = connection.ReadHtmlFile(Server.MapPath("~/Template/ForgotPassword.htm"));
-        builder.Replace("#UserName#", Email);
+        builder.Replace("#UserName#", Name);
         builder.Replace("#Password#", Pass);
         string result = connection.SendEmail(Email, builder.ToString(), strmsg);
         return result;

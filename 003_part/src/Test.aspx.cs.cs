@@ -49,8 +49,11 @@ public partial class Test : System.Web.UI.Page
             System.Net.NetworkCredential credentials = new System.Net.NetworkCredential(System.Configuration.ConfigurationManager.AppSettings["SMTPUserName"], System.Configuration.ConfigurationManager.AppSettings["SMTPPassword"]);
             SmtpMail.Credentials = credentials;
 
-            SmtpMail.Send(msg);
-            msg.Dispose();
+            using (SmtpMail)
+            using (msg)
+            {
+                SmtpMail.Send(msg);
+            }
             // This is reached only after Send returns, so "1" means the administrator mail was
             // handed to the server.
             mailstatus = "1";
@@ -77,8 +80,7 @@ public partial class Test : System.Web.UI.Page
     private string MailBodyClient(string Email)
     {
         Connection ObjConnection = new Connection();
-        // The thank-you subject comes from the Forgotpassword key.
-        string Subject = (System.Configuration.ConfigurationManager.AppSettings["Forgotpassword"]);
+        string Subject = (System.Configuration.ConfigurationManager.AppSettings["ThanksForEnquiry"]);
         StringBuilder builder = new StringBuilder();
         builder = ObjConnection.ReadHtmlFile(Server.MapPath("Template/ThanksForEnquiry.html"));
         builder.Replace("#Name#", HttpUtility.HtmlEncode(Email));
