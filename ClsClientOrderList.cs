@@ -20,7 +20,7 @@ public class ClsClientOrderList : Connection
     /// Runs SP_ClientOrderListMaster_Details with the order, payment and optional date-range
     /// fields. Every value except the product data is passed as text for the procedure to convert.
     /// </summary>
-    public DataSet MasterAmountConvertor_Details(string OId, string OName, string OAddress, string OContactNo, string OEmailId, string ODesc, DataSet dsProduct, string ModifiedBy, string Mode, string OCity, string OZip,
+    public DataSet ClientOrderListMaster_Details(string OId, string OName, string OAddress, string OContactNo, string OEmailId, string ODesc, DataSet dsProduct, string ModifiedBy, string Mode, string OCity, string OZip,
                                             string Curr_type, string OState, string OLname, string O_BDName, string O_BDLName, string O_BDAddress, string O_BDContactNo, string O_BDEmailId, string O_BDDesc,
                                             string O_BDCity, string O_BDZip, string O_BDState, string pay_mode, string grandtotal, string gatewayresponse, string paymentstatus, string FromDate, string ToDate,
                                             string ShippingCharge, string Country, string AlterContactNo, string discount, string PaymentWise, string Online_Payment, string COD_Payment)
@@ -125,7 +125,7 @@ public class ClsClientOrderList : Connection
     /// <summary>
     /// Runs Proc_SaveOrderDetails with single Pid, Qty and Price values. Only Id, ModifiedBy and
     /// PaymentWise become NULL when empty. ShippingCharge and discount reach the procedure as empty
-    /// strings here, unlike in MasterAmountConvertor_Details.
+    /// strings here, unlike in ClientOrderListMaster_Details.
     /// </summary>
     public DataSet SaveOrderDetails(string Id, string Name, string Address, string ContactNo, string EmailId, string Desc, string ModifiedBy, string City, string Zip, string Cur_type, string State,
                                         string Lname, string BDName, string BDLName, string BDAddress, string BDContactNo, string BDEmailId, string BDCity, string BDZip, string BDDesc, string BDState, string paymode, string grandtotal,

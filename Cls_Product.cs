@@ -81,13 +81,13 @@ public class Cls_Product : Connection
         return ds;
     }
 
-    public bool updatePanelGroupOrdering(int PanelId, int PrevPanelId, int NewOrderId, int PrevOrderId)
+    public bool updateProductOrdering(int Prd_Id, int PreviousPID, int NewOrderId, int PreviousOrderId)
     {
         SqlParameter[] param = new SqlParameter[4];
-        param[0] = new SqlParameter("@Prd_Id", PanelId);
-        param[1] = new SqlParameter("@PreviousPID", PrevPanelId);
+        param[0] = new SqlParameter("@Prd_Id", Prd_Id);
+        param[1] = new SqlParameter("@PreviousPID", PreviousPID);
         param[2] = new SqlParameter("@NewOrderId", NewOrderId);
-        param[3] = new SqlParameter("@PreviousOrderId", PrevOrderId);
+        param[3] = new SqlParameter("@PreviousOrderId", PreviousOrderId);
         
         int result = funPopulateScalar("[SP_OrderingNo]", param, 4);
 

@@ -385,7 +385,7 @@ public class Connection
     /// </summary>
     public StringBuilder ReadHtmlFile(string htmlFileNameWithPath)
     {
-        StringBuilder morframerateHTML = new StringBuilder();
+        StringBuilder html = new StringBuilder();
         try
         {
             using (StreamReader SR = new StreamReader(htmlFileNameWithPath))
@@ -393,14 +393,14 @@ public class Connection
                 String line;
                 while ((line = SR.ReadLine()) != null)
                 {
-                    morframerateHTML.Append(line);
+                    html.Append(line);
                 }
             }
         }
         catch
         {
         }
-        return morframerateHTML;
+        return html;
     }
 
 

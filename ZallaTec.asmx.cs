@@ -372,10 +372,10 @@ public class ZallaTec : System.Web.Services.WebService
             strMailMessage.AlternateViews.Add(plainView);
 
             SmtpClient strSMTP1 = new SmtpClient(ConfigurationManager.AppSettings["IPAddress"].ToString(), Convert.ToInt32(ConfigurationManager.AppSettings["PortNo"]));
-            NetworkCredential strNoctter1 = new NetworkCredential(ConfigurationManager.AppSettings["SMTPUserName"], ConfigurationManager.AppSettings["SMTPPassword"]);
+            NetworkCredential strCredential1 = new NetworkCredential(ConfigurationManager.AppSettings["SMTPUserName"], ConfigurationManager.AppSettings["SMTPPassword"]);
 
 
-            strSMTP1.Credentials = strNoctter1;
+            strSMTP1.Credentials = strCredential1;
             using (strSMTP1)
             using (strMailMessage)
             {
@@ -440,9 +440,9 @@ public class ZallaTec : System.Web.Services.WebService
             strMailMessage.AlternateViews.Add(plainView);
 
             SmtpClient strSMTP1 = new SmtpClient(ConfigurationManager.AppSettings["IPAddress"].ToString(), Convert.ToInt32(ConfigurationManager.AppSettings["PortNo"]));
-            NetworkCredential strNoctter1 = new NetworkCredential(ConfigurationManager.AppSettings["SMTPUserName"], ConfigurationManager.AppSettings["SMTPPassword"]);
+            NetworkCredential strCredential1 = new NetworkCredential(ConfigurationManager.AppSettings["SMTPUserName"], ConfigurationManager.AppSettings["SMTPPassword"]);
 
-            strSMTP1.Credentials = strNoctter1;
+            strSMTP1.Credentials = strCredential1;
             using (strSMTP1)
             using (strMailMessage)
             {
@@ -700,13 +700,13 @@ public class ZallaTec : System.Web.Services.WebService
         DataTable dsOrderDetail = new DataTable();
         string strUpdateorder = string.Empty;
         DataSet dsOrder = new DataSet();
-        NameValueCollection EncServie;
+        NameValueCollection ResponseFields;
         if (paymentmethod == "1")
         {
             try
             {
                 gatewayresponse = gatewayresponse.Replace("?cy=", "&amp;currency=");
-                EncServie = new NameValueCollection();
+                ResponseFields = new NameValueCollection();
                 string[] keyPairs = gatewayresponse.Split('&');
                 foreach (string pair in keyPairs)
                 {
@@ -715,13 +715,13 @@ public class ZallaTec : System.Web.Services.WebService
                     {
                         string key = parts[0].Trim();
                         string value = parts[1].Trim();
-                        EncServie.Add(key, value);
+                        ResponseFields.Add(key, value);
                     }
                 }
                 // Fields the gateway left out are read as empty.
-                for (int i = EncServie.Count; i < 42; i++)
+                for (int i = ResponseFields.Count; i < 42; i++)
                 {
-                    EncServie.Add("FIELD_" + i, string.Empty);
+                    ResponseFields.Add("FIELD_" + i, string.Empty);
                 }
                 dsOrder = objOrderdetails.SaveOrderDetails("0", Firstname, Address, Phone, EmailId, Comment, string.Empty, City, Zip, Currency, State, lastname, deliveryfname, deliverylname, deliveryaddress, deliveryphone, deliveryemail, deliverycity, deliveryzip, "0", deliverystate, paymentmethod, grandtotal, gatewayresponse, paymentstatus, Productid, Quantity, Price, ShippingCharge, Country, AlterContactNo, discount, "1", "Insert");
                 string strUpdateorder1 = dsOrder.Tables[0].Rows[0][0].ToString();
@@ -732,48 +732,48 @@ public class ZallaTec : System.Web.Services.WebService
                 TransactionResponse objTransResponse = new TransactionResponse();
                 new DataSet();
                 string AUTH_CODE = string.Empty;
-                string TransactionID = EncServie[0];
-                string FIELD_1 = EncServie[1];
-                string FIELD_2 = EncServie[2];
-                string STATUS_MESG = EncServie[3];
-                string FIELD_4 = EncServie[4];
-                string FIELD_5 = EncServie[5];
-                string FIELD_6 = EncServie[6];
-                string FIELD_7 = EncServie[7];
-                string FIELD_8 = EncServie[8];
-                string FIELD_9 = EncServie[9];
-                string ORDER_ID = EncServie[10];
-                string FIELD_11 = EncServie[11];
-                string FIELD_12 = EncServie[12];
-                string FIELD_13 = EncServie[13];
-                string FIELD_14 = EncServie[14];
-                string FIELD_15 = EncServie[15];
-                string FIELD_16 = EncServie[16];
-                string FIELD_17 = EncServie[17];
-                string FIELD_18 = EncServie[18];
-                string FIELD_19 = EncServie[19];
-                string FIELD_20 = EncServie[20];
-                string FIELD_21 = EncServie[21];
-                string FIELD_22 = EncServie[22];
-                string FIELD_23 = EncServie[23];
-                string FIELD_24 = EncServie[24];
-                string FIELD_25 = EncServie[25];
-                string FIELD_26 = EncServie[26];
-                string FIELD_27 = EncServie[27];
-                string FIELD_28 = EncServie[28];
-                string FIELD_29 = EncServie[29];
-                string FIELD_30 = EncServie[30];
-                string FIELD_31 = EncServie[31];
-                string FIELD_32 = EncServie[32];
-                string FIELD_33 = EncServie[33];
-                string FIELD_34 = EncServie[34];
-                string FIELD_35 = EncServie[35];
-                string FIELD_36 = EncServie[36];
-                string FIELD_37 = EncServie[37];
-                string FIELD_38 = EncServie[38];
-                string FIELD_39 = EncServie[39];
-                string FIELD_40 = EncServie[40];
-                string FIELD_41 = EncServie[41];
+                string TransactionID = ResponseFields[0];
+                string FIELD_1 = ResponseFields[1];
+                string FIELD_2 = ResponseFields[2];
+                string STATUS_MESG = ResponseFields[3];
+                string FIELD_4 = ResponseFields[4];
+                string FIELD_5 = ResponseFields[5];
+                string FIELD_6 = ResponseFields[6];
+                string FIELD_7 = ResponseFields[7];
+                string FIELD_8 = ResponseFields[8];
+                string FIELD_9 = ResponseFields[9];
+                string ORDER_ID = ResponseFields[10];
+                string FIELD_11 = ResponseFields[11];
+                string FIELD_12 = ResponseFields[12];
+                string FIELD_13 = ResponseFields[13];
+                string FIELD_14 = ResponseFields[14];
+                string FIELD_15 = ResponseFields[15];
+                string FIELD_16 = ResponseFields[16];
+                string FIELD_17 = ResponseFields[17];
+                string FIELD_18 = ResponseFields[18];
+                string FIELD_19 = ResponseFields[19];
+                string FIELD_20 = ResponseFields[20];
+                string FIELD_21 = ResponseFields[21];
+                string FIELD_22 = ResponseFields[22];
+                string FIELD_23 = ResponseFields[23];
+                string FIELD_24 = ResponseFields[24];
+                string FIELD_25 = ResponseFields[25];
+                string FIELD_26 = ResponseFields[26];
+                string FIELD_27 = ResponseFields[27];
+                string FIELD_28 = ResponseFields[28];
+                string FIELD_29 = ResponseFields[29];
+                string FIELD_30 = ResponseFields[30];
+                string FIELD_31 = ResponseFields[31];
+                string FIELD_32 = ResponseFields[32];
+                string FIELD_33 = ResponseFields[33];
+                string FIELD_34 = ResponseFields[34];
+                string FIELD_35 = ResponseFields[35];
+                string FIELD_36 = ResponseFields[36];
+                string FIELD_37 = ResponseFields[37];
+                string FIELD_38 = ResponseFields[38];
+                string FIELD_39 = ResponseFields[39];
+                string FIELD_40 = ResponseFields[40];
+                string FIELD_41 = ResponseFields[41];
                 objTransResponse.TR_Transaction_Response(
                  AUTH_CODE,
                  strUpdateorder,
@@ -848,7 +848,7 @@ public class ZallaTec : System.Web.Services.WebService
             try
             {
                 gatewayresponse = gatewayresponse.Replace("?cy=", "&amp;currency=");
-                NameValueCollection EncServieRes = new NameValueCollection();
+                NameValueCollection ResponseFieldsRes = new NameValueCollection();
                 string[] keyPairs = gatewayresponse.Split('&');
 
                 foreach (string pair in keyPairs)
@@ -858,13 +858,13 @@ public class ZallaTec : System.Web.Services.WebService
                     {
                         string key = parts[0].Trim();
                         string value = parts[1].Trim();
-                        EncServieRes.Add(key, value);
+                        ResponseFieldsRes.Add(key, value);
                     }
                 }
                 // Fields the gateway left out are read as empty.
-                for (int i = EncServieRes.Count; i < 42; i++)
+                for (int i = ResponseFieldsRes.Count; i < 42; i++)
                 {
-                    EncServieRes.Add("FIELD_" + i, string.Empty);
+                    ResponseFieldsRes.Add("FIELD_" + i, string.Empty);
                 }
 
                 #region  databaseinsert
@@ -878,48 +878,48 @@ public class ZallaTec : System.Web.Services.WebService
                 TransactionResponse objTransResponse = new TransactionResponse();
                 new DataSet();
                 string AUTH_CODE = string.Empty;
-                string TransactionID = EncServieRes[0];
-                string FIELD_1 = EncServieRes[1];
-                string FIELD_2 = EncServieRes[2];
-                string STATUS_MESG = EncServieRes[3];
-                string FIELD_4 = EncServieRes[4];
-                string FIELD_5 = EncServieRes[5];
-                string FIELD_6 = EncServieRes[6];
-                string FIELD_7 = EncServieRes[7];
-                string FIELD_8 = EncServieRes[8];
-                string FIELD_9 = EncServieRes[9];
-                string ORDER_ID = EncServieRes[10];
-                string FIELD_11 = EncServieRes[11];
-                string FIELD_12 = EncServieRes[12];
-                string FIELD_13 = EncServieRes[13];
-                string FIELD_14 = EncServieRes[14];
-                string FIELD_15 = EncServieRes[15];
-                string FIELD_16 = EncServieRes[16];
-                string FIELD_17 = EncServieRes[17];
-                string FIELD_18 = EncServieRes[18];
-                string FIELD_19 = EncServieRes[19];
-                string FIELD_20 = EncServieRes[20];
-                string FIELD_21 = EncServieRes[21];
-                string FIELD_22 = EncServieRes[22];
-                string FIELD_23 = EncServieRes[23];
-                string FIELD_24 = EncServieRes[24];
-                string FIELD_25 = EncServieRes[25];
-                string FIELD_26 = EncServieRes[26];
-                string FIELD_27 = EncServieRes[27];
-                string FIELD_28 = EncServieRes[28];
-                string FIELD_29 = EncServieRes[29];
-                string FIELD_30 = EncServieRes[30];
-                string FIELD_31 = EncServieRes[31];
-                string FIELD_32 = EncServieRes[32];
-                string FIELD_33 = EncServieRes[33];
-                string FIELD_34 = EncServieRes[34];
-                string FIELD_35 = EncServieRes[35];
-                string FIELD_36 = EncServieRes[36];
-                string FIELD_37 = EncServieRes[37];
-                string FIELD_38 = EncServieRes[38];
-                string FIELD_39 = EncServieRes[39];
-                string FIELD_40 = EncServieRes[40];
-                string FIELD_41 = EncServieRes[41];
+                string TransactionID = ResponseFieldsRes[0];
+                string FIELD_1 = ResponseFieldsRes[1];
+                string FIELD_2 = ResponseFieldsRes[2];
+                string STATUS_MESG = ResponseFieldsRes[3];
+                string FIELD_4 = ResponseFieldsRes[4];
+                string FIELD_5 = ResponseFieldsRes[5];
+                string FIELD_6 = ResponseFieldsRes[6];
+                string FIELD_7 = ResponseFieldsRes[7];
+                string FIELD_8 = ResponseFieldsRes[8];
+                string FIELD_9 = ResponseFieldsRes[9];
+                string ORDER_ID = ResponseFieldsRes[10];
+                string FIELD_11 = ResponseFieldsRes[11];
+                string FIELD_12 = ResponseFieldsRes[12];
+                string FIELD_13 = ResponseFieldsRes[13];
+                string FIELD_14 = ResponseFieldsRes[14];
+                string FIELD_15 = ResponseFieldsRes[15];
+                string FIELD_16 = ResponseFieldsRes[16];
+                string FIELD_17 = ResponseFieldsRes[17];
+                string FIELD_18 = ResponseFieldsRes[18];
+                string FIELD_19 = ResponseFieldsRes[19];
+                string FIELD_20 = ResponseFieldsRes[20];
+                string FIELD_21 = ResponseFieldsRes[21];
+                string FIELD_22 = ResponseFieldsRes[22];
+                string FIELD_23 = ResponseFieldsRes[23];
+                string FIELD_24 = ResponseFieldsRes[24];
+                string FIELD_25 = ResponseFieldsRes[25];
+                string FIELD_26 = ResponseFieldsRes[26];
+                string FIELD_27 = ResponseFieldsRes[27];
+                string FIELD_28 = ResponseFieldsRes[28];
+                string FIELD_29 = ResponseFieldsRes[29];
+                string FIELD_30 = ResponseFieldsRes[30];
+                string FIELD_31 = ResponseFieldsRes[31];
+                string FIELD_32 = ResponseFieldsRes[32];
+                string FIELD_33 = ResponseFieldsRes[33];
+                string FIELD_34 = ResponseFieldsRes[34];
+                string FIELD_35 = ResponseFieldsRes[35];
+                string FIELD_36 = ResponseFieldsRes[36];
+                string FIELD_37 = ResponseFieldsRes[37];
+                string FIELD_38 = ResponseFieldsRes[38];
+                string FIELD_39 = ResponseFieldsRes[39];
+                string FIELD_40 = ResponseFieldsRes[40];
+                string FIELD_41 = ResponseFieldsRes[41];
 
                 objTransResponse.TR_Transaction_Response(
                  AUTH_CODE,
@@ -1278,42 +1278,42 @@ public class ZallaTec : System.Web.Services.WebService
     {
 
         var serializer = new JavaScriptSerializer();
-        Cls_NewsEvent objProductDetails = new Cls_NewsEvent();
-        string dsProduct = "";
-        DataSet dsProduct_Details = new DataSet();
-        DataTable dtblProduct = new DataTable();
-        DataTable dsProductDetail = new DataTable();
+        Cls_NewsEvent objNewsEventDetails = new Cls_NewsEvent();
+        string dsNewsEvent = "";
+        DataSet dsNewsEvent_Details = new DataSet();
+        DataTable dtblNewsEvent = new DataTable();
+        DataTable dsNewsEventDetail = new DataTable();
         DataRow dr;
         try
         {
-            dsProduct_Details = objProductDetails.NewsEvent_SaveUpdateEdit(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "SELECT");
+            dsNewsEvent_Details = objNewsEventDetails.NewsEvent_SaveUpdateEdit(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "SELECT");
 
         }
         catch (Exception)
         {
-            dsProduct = "-1";
-            dtblProduct.Columns.Add("success");
-            dr = dtblProduct.NewRow();
-            dr[0] = dsProduct;
-            dtblProduct.Rows.Add(dr);
+            dsNewsEvent = "-1";
+            dtblNewsEvent.Columns.Add("success");
+            dr = dtblNewsEvent.NewRow();
+            dr[0] = dsNewsEvent;
+            dtblNewsEvent.Rows.Add(dr);
 
         }
         var rows = new List<Dictionary<string, object>>();
         Dictionary<string, object> row = null;
-        if (dsProduct_Details.Tables.Count > 0 && dsProduct_Details.Tables[0].Rows.Count > 0)
+        if (dsNewsEvent_Details.Tables.Count > 0 && dsNewsEvent_Details.Tables[0].Rows.Count > 0)
         {
-            dsProductDetail = dsProduct_Details.Tables[0];
+            dsNewsEventDetail = dsNewsEvent_Details.Tables[0];
         }
-        if (dsProductDetail != null && dsProductDetail.Rows.Count > 0)
+        if (dsNewsEventDetail != null && dsNewsEventDetail.Rows.Count > 0)
         {
-            dsProduct = dsProductDetail.Rows[0][0].ToString();
-            dtblProduct = dsProductDetail;
+            dsNewsEvent = dsNewsEventDetail.Rows[0][0].ToString();
+            dtblNewsEvent = dsNewsEventDetail;
         }
 
-        foreach (DataRow dtrow in dtblProduct.Rows)
+        foreach (DataRow dtrow in dtblNewsEvent.Rows)
         {
             row = new Dictionary<string, object>();
-            foreach (DataColumn col in dtblProduct.Columns)
+            foreach (DataColumn col in dtblNewsEvent.Columns)
             {
                 row.Add(col.ColumnName, dtrow[col]);
             }
@@ -1331,42 +1331,42 @@ public class ZallaTec : System.Web.Services.WebService
     {
 
         var serializer = new JavaScriptSerializer();
-        Cls_City objProductDetails = new Cls_City();
-        string dsProduct = "";
-        DataSet dsProduct_Details = new DataSet();
-        DataTable dtblProduct = new DataTable();
-        DataTable dsProductDetail = new DataTable();
+        Cls_City objStateDetails = new Cls_City();
+        string dsState = "";
+        DataSet dsState_Details = new DataSet();
+        DataTable dtblState = new DataTable();
+        DataTable dsStateDetail = new DataTable();
         DataRow dr;
         try
         {
-            dsProduct_Details = objProductDetails.City_Details(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "State");
+            dsState_Details = objStateDetails.City_Details(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "State");
 
         }
         catch (Exception)
         {
-            dsProduct = "-1";
-            dtblProduct.Columns.Add("success");
-            dr = dtblProduct.NewRow();
-            dr[0] = dsProduct;
-            dtblProduct.Rows.Add(dr);
+            dsState = "-1";
+            dtblState.Columns.Add("success");
+            dr = dtblState.NewRow();
+            dr[0] = dsState;
+            dtblState.Rows.Add(dr);
 
         }
         var rows = new List<Dictionary<string, object>>();
         Dictionary<string, object> row = null;
-        if (dsProduct_Details.Tables.Count > 0 && dsProduct_Details.Tables[0].Rows.Count > 0)
+        if (dsState_Details.Tables.Count > 0 && dsState_Details.Tables[0].Rows.Count > 0)
         {
-            dsProductDetail = dsProduct_Details.Tables[0];
+            dsStateDetail = dsState_Details.Tables[0];
         }
-        if (dsProductDetail != null && dsProductDetail.Rows.Count > 0)
+        if (dsStateDetail != null && dsStateDetail.Rows.Count > 0)
         {
-            dsProduct = dsProductDetail.Rows[0][0].ToString();
-            dtblProduct = dsProductDetail;
+            dsState = dsStateDetail.Rows[0][0].ToString();
+            dtblState = dsStateDetail;
         }
 
-        foreach (DataRow dtrow in dtblProduct.Rows)
+        foreach (DataRow dtrow in dtblState.Rows)
         {
             row = new Dictionary<string, object>();
-            foreach (DataColumn col in dtblProduct.Columns)
+            foreach (DataColumn col in dtblState.Columns)
             {
                 row.Add(col.ColumnName, dtrow[col]);
             }
@@ -1383,42 +1383,42 @@ public class ZallaTec : System.Web.Services.WebService
     {
 
         var serializer = new JavaScriptSerializer();
-        Cls_City objProductDetails = new Cls_City();
-        string dsProduct = "";
-        DataSet dsProduct_Details = new DataSet();
-        DataTable dtblProduct = new DataTable();
-        DataTable dsProductDetail = new DataTable();
+        Cls_City objCityDetails = new Cls_City();
+        string dsCity = "";
+        DataSet dsCity_Details = new DataSet();
+        DataTable dtblCity = new DataTable();
+        DataTable dsCityDetail = new DataTable();
         DataRow dr;
         try
         {
-            dsProduct_Details = objProductDetails.City_Details(string.Empty, string.Empty, string.Empty, State_Id, string.Empty, string.Empty, string.Empty, "CITY");
+            dsCity_Details = objCityDetails.City_Details(string.Empty, string.Empty, string.Empty, State_Id, string.Empty, string.Empty, string.Empty, "CITY");
 
         }
         catch (Exception)
         {
-            dsProduct = "-1";
-            dtblProduct.Columns.Add("success");
-            dr = dtblProduct.NewRow();
-            dr[0] = dsProduct;
-            dtblProduct.Rows.Add(dr);
+            dsCity = "-1";
+            dtblCity.Columns.Add("success");
+            dr = dtblCity.NewRow();
+            dr[0] = dsCity;
+            dtblCity.Rows.Add(dr);
 
         }
         var rows = new List<Dictionary<string, object>>();
         Dictionary<string, object> row = null;
-        if (dsProduct_Details.Tables.Count > 0 && dsProduct_Details.Tables[0].Rows.Count > 0)
+        if (dsCity_Details.Tables.Count > 0 && dsCity_Details.Tables[0].Rows.Count > 0)
         {
-            dsProductDetail = dsProduct_Details.Tables[0];
+            dsCityDetail = dsCity_Details.Tables[0];
         }
-        if (dsProductDetail != null && dsProductDetail.Rows.Count > 0)
+        if (dsCityDetail != null && dsCityDetail.Rows.Count > 0)
         {
-            dsProduct = dsProductDetail.Rows[0][0].ToString();
-            dtblProduct = dsProductDetail;
+            dsCity = dsCityDetail.Rows[0][0].ToString();
+            dtblCity = dsCityDetail;
         }
 
-        foreach (DataRow dtrow in dtblProduct.Rows)
+        foreach (DataRow dtrow in dtblCity.Rows)
         {
             row = new Dictionary<string, object>();
-            foreach (DataColumn col in dtblProduct.Columns)
+            foreach (DataColumn col in dtblCity.Columns)
             {
                 row.Add(col.ColumnName, dtrow[col]);
             }

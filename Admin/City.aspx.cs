@@ -90,8 +90,8 @@ public partial class Admin_City : System.Web.UI.Page
         try
         {
             DataSet ds = new DataSet();
-            Cls_City objcat = new Cls_City();
-            ds = objcat.City_Details(string.Empty, lblCity1.Text, string.Empty, lblState.Text,txtTP.Text, string.Empty, string.Empty, "SELECT");
+            Cls_City objcity = new Cls_City();
+            ds = objcity.City_Details(string.Empty, lblCity1.Text, string.Empty, lblState.Text,txtTP.Text, string.Empty, string.Empty, "SELECT");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 grdCity.DataSource = ds.Tables[0];
@@ -147,7 +147,7 @@ public partial class Admin_City : System.Web.UI.Page
             else
             {
                 Ids = Ids.TrimEnd(',');
-                DeleteCategory(Ids);
+                DeleteCity(Ids);
             }
         }
         catch (Exception Ex)
@@ -174,7 +174,7 @@ public partial class Admin_City : System.Web.UI.Page
     /// the message and reloads the grid, other text is shown whole, and an empty result shows
     /// nothing.
     /// </summary>
-    private void DeleteCategory(string Ids)
+    private void DeleteCity(string Ids)
     {
         try
         {
@@ -281,8 +281,8 @@ public partial class Admin_City : System.Web.UI.Page
         try
         {
             DataSet ds = new DataSet();
-            Cls_City objcat = new Cls_City();
-            ds = objcat.City_Details(CityId, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "SELECTID");
+            Cls_City objcity = new Cls_City();
+            ds = objcity.City_Details(CityId, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "SELECTID");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 lblCityId.Text = ds.Tables[0].Rows[0]["City_Id"].ToString();

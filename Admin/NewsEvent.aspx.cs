@@ -79,7 +79,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
             else
             {
                 Ids = Ids.TrimEnd(',');
-                DeleteCategory(Ids);
+                DeleteNewsEvent(Ids);
             }
         }
         catch (Exception ex)
@@ -100,7 +100,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
         }
     }
     
-    private void DeleteCategory(string Ids)
+    private void DeleteNewsEvent(string Ids)
     {
         try
         {

@@ -86,10 +86,10 @@ public partial class Admin_Product : System.Web.UI.Page
             FillCategory();
             if (Request.QueryString.Count > 0)
             {
-                string Sport_Id = Request.QueryString["Prd_Id"];
-                if (Sport_Id != null && Sport_Id != "0")
+                string Prd_Id = Request.QueryString["Prd_Id"];
+                if (Prd_Id != null && Prd_Id != "0")
                 {
-                    GetDetails(Sport_Id);
+                    GetDetails(Prd_Id);
                 }
             }
         }

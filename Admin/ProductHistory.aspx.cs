@@ -362,13 +362,13 @@ public partial class Admin_ProductHistory : System.Web.UI.Page
                 // DataKeyNames on grdNewArrival must list both OrderingNo and Prd_Id, or these
                 // Values lookups fail.
                 int ordering1 = Convert.ToInt32(grdNewArrival.DataKeys[grdr.RowIndex].Values["OrderingNo"].ToString());
-                int mid = Convert.ToInt32(grdNewArrival.DataKeys[grdr.RowIndex].Values["Prd_Id"].ToString());
-                int midReferance = Convert.ToInt32(grdNewArrival.DataKeys[grdr2.RowIndex].Values["Prd_Id"].ToString());
+                int prdId = Convert.ToInt32(grdNewArrival.DataKeys[grdr.RowIndex].Values["Prd_Id"].ToString());
+                int neighbourPrdId = Convert.ToInt32(grdNewArrival.DataKeys[grdr2.RowIndex].Values["Prd_Id"].ToString());
                 int ordering2 = Convert.ToInt32(grdNewArrival.DataKeys[grdr2.RowIndex].Values["OrderingNo"].ToString());
                 // The ids are passed in row order but the OrderingNo values are crossed, the
                 // neighbour's value with the clicked product and the clicked row's value with the
                 // neighbour.
-                objm_Prd.updatePanelGroupOrdering(mid, midReferance, ordering2, ordering1);
+                objm_Prd.updateProductOrdering(prdId, neighbourPrdId, ordering2, ordering1);
                 // The grid is rebound so the rows show the order the database now holds.
                 FillgrdNewArrival();
             }
@@ -378,11 +378,11 @@ public partial class Admin_ProductHistory : System.Web.UI.Page
                 GridViewRow grdr = grdNewArrival.Rows[iIndex];
                 GridViewRow grdr2 = grdNewArrival.Rows[iIndex + 1];
                 int ordering1 = Convert.ToInt32(grdNewArrival.DataKeys[grdr.RowIndex].Values["OrderingNo"].ToString());
-                int mid = Convert.ToInt32(grdNewArrival.DataKeys[grdr.RowIndex].Values["Prd_Id"].ToString());
-                int midReferance = Convert.ToInt32(grdNewArrival.DataKeys[grdr2.RowIndex].Values["Prd_Id"].ToString());
+                int prdId = Convert.ToInt32(grdNewArrival.DataKeys[grdr.RowIndex].Values["Prd_Id"].ToString());
+                int neighbourPrdId = Convert.ToInt32(grdNewArrival.DataKeys[grdr2.RowIndex].Values["Prd_Id"].ToString());
                 int ordering2 = Convert.ToInt32(grdNewArrival.DataKeys[grdr2.RowIndex].Values["OrderingNo"].ToString());
                 // Same crossed arguments as Up; only the neighbour differs, being the row below.
-                objm_Prd.updatePanelGroupOrdering(mid, midReferance, ordering2, ordering1);
+                objm_Prd.updateProductOrdering(prdId, neighbourPrdId, ordering2, ordering1);
                 FillgrdNewArrival();
             }
         }

@@ -33,8 +33,8 @@ public partial class Admin_Tax : System.Web.UI.Page
         try
         {
             DataSet ds = new DataSet();
-            Cls_Tax objcat = new Cls_Tax();
-            ds = objcat.Tax_Details(string.Empty, "CHECK");
+            Cls_Tax objtax = new Cls_Tax();
+            ds = objtax.Tax_Details(string.Empty, "CHECK");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 if (ds.Tables[0].Rows[0][0].ToString() == "NOT EXISTS")
@@ -99,8 +99,8 @@ public partial class Admin_Tax : System.Web.UI.Page
         try
         {
             DataSet ds = new DataSet();
-            Cls_Tax objcat = new Cls_Tax();
-            ds = objcat.SaveUpdate_Tax(id, txtCGST.Text.Trim(), txtSGST.Text.Trim(), txtIGST.Text.Trim(), Session["UserId"].ToString(), Mode);
+            Cls_Tax objtax = new Cls_Tax();
+            ds = objtax.SaveUpdate_Tax(id, txtCGST.Text.Trim(), txtSGST.Text.Trim(), txtIGST.Text.Trim(), Session["UserId"].ToString(), Mode);
             string[] Msg = ds.Tables[0].Rows[0][0].ToString().Split('~');
             if (Msg[0] == "success")
             {
