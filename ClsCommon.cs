@@ -243,9 +243,6 @@ public class ClsCommon
         string[] strA = new string[2];
         try
         {
-            string strQuery = LocationStr;
-            string[] strArray = strQuery.Split(',');
-
             // Only matches in the country component IN are accepted.
             string strwhere = "&address=" + HttpUtility.UrlEncode(LocationStr) + "&components=country:IN";
             string strGmapUrl = ConfigurationManager.AppSettings["GMapDM"].ToString();
@@ -257,7 +254,7 @@ public class ClsCommon
             System.Net.WebRequest req = System.Net.WebRequest.Create(strUrl);
             string IsProxy = ConfigurationManager.AppSettings["IsProxy"].ToString();
             // A proxy is used only when IsProxy is exactly "1".
-            if (IsProxy.ToString() == "1")
+            if (IsProxy == "1")
             {
                 string proxy = ConfigurationManager.AppSettings["ProxyIp"].ToString();
                 int proxyport = Convert.ToInt32(ConfigurationManager.AppSettings["ProxyPort"].ToString());
@@ -268,7 +265,7 @@ public class ClsCommon
                 req.Proxy = prox;
             }
 
-            using (System.Net.WebResponse response = (System.Net.HttpWebResponse)req.GetResponse())
+            using (System.Net.WebResponse response = req.GetResponse())
             {
                 using (StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
                 {

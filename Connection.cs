@@ -294,7 +294,7 @@ public class Connection
         // becomes "07/05/yyyy". Text that does not parse throws FormatException. The "/" in the
         // output format is replaced by the current culture's date separator.
         CultureInfo objCulture = new CultureInfo("en-gb", true);
-        string StrToDate = Convert.ToDateTime(DateTime.Parse(pstrDate, objCulture)).ToString("MM/dd/yyyy");
+        string StrToDate = DateTime.Parse(pstrDate, objCulture).ToString("MM/dd/yyyy");
         return StrToDate;
     }
 

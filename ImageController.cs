@@ -26,7 +26,6 @@ public class ImageController
         try
         {
             Bitmap origImage = new Bitmap(imagePath);
-            ImageFormat format = origImage.RawFormat;
             int width = 200;
             int height = 200;
             resultImage = new Bitmap(width, height);
@@ -39,9 +38,8 @@ public class ImageController
             origImage.Dispose();
             g.Dispose();
         }
-        catch (Exception ex)            
+        catch (Exception)
         {
-            string str = ex.Message.ToString();
             return null;
         }
             return resultImage;
@@ -56,7 +54,6 @@ public class ImageController
         try
         {
             Bitmap origImage = new Bitmap(imagePath);
-            ImageFormat format = origImage.RawFormat;
             int width = 160;
             int height = 160;
             resultImage = new Bitmap(width, height);
@@ -68,9 +65,8 @@ public class ImageController
             origImage.Dispose();
             g.Dispose();
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            string str = ex.Message.ToString();
             return null;
         }
         return resultImage;
@@ -86,7 +82,6 @@ public class ImageController
             decimal updatedWidth = 90;
             decimal updateHeight = 95;
             Bitmap origImage = new Bitmap(imagePath);
-            ImageFormat format = origImage.RawFormat;
             decimal ratio;
             // The source is returned unresized only when both sides are under 90 by 95. The caller
             // then owns that file-backed bitmap.
@@ -99,17 +94,17 @@ public class ImageController
                 // Halves both sides. For example, 800 by 600 gives a ratio of 400/800 = 0.5, so
                 // the result is 400 by 300. Integer halving of an odd side shifts the ratio: 801
                 // by 600 gives 400 by 299.
-                ratio = (decimal)(origImage.Width / 2) / (decimal)(origImage.Width);
+                ratio = (decimal)(origImage.Width / 2) / origImage.Width;
                 thumbWidth = origImage.Width/2;
-                updateHeight = (decimal)origImage.Height * ratio;
+                updateHeight = origImage.Height * ratio;
                 thumbHeight = (int)updateHeight;
             }
             else
             {
                 // Square images take this branch, and the height is halved the same way.
-                ratio = (decimal)(origImage.Height / 2) / (decimal)(origImage.Height);
+                ratio = (decimal)(origImage.Height / 2) / origImage.Height;
                 thumbHeight = origImage.Height/ 2;
-                updatedWidth = (decimal)origImage.Width * ratio;
+                updatedWidth = origImage.Width * ratio;
                 thumbWidth = (int)updatedWidth;
             }
 
@@ -123,9 +118,8 @@ public class ImageController
             origImage.Dispose();
             g.Dispose();
         }
-        catch (Exception ex)
+        catch (Exception)
         {
-            string str = ex.Message.ToString();
             return null;
         }
         return resultImage;

@@ -271,9 +271,9 @@ public class ZallaTec : System.Web.Services.WebService
                    string[] row = row1.Split('~');
                     if (row[0] == "success")
                     {
-                        string UserName = row[4].ToString();
-                        string PassWord = row[3].ToString();
-                        string sEmailID = row[2].ToString();
+                        string UserName = row[4];
+                        string PassWord = row[3];
+                        string sEmailID = row[2];
                         if (PassWord != null && PassWord != "")
                         {
                             string ReturnV = MailBodyClient(UserName, sEmailID, PassWord);
@@ -383,7 +383,7 @@ public class ZallaTec : System.Web.Services.WebService
             }
             sMsg = "1";
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             sMsg = "0";
 
@@ -450,7 +450,7 @@ public class ZallaTec : System.Web.Services.WebService
             }
             sMsg = "1";
         }
-        catch (Exception ex)
+        catch (Exception)
         {
             sMsg = "0";
         }
@@ -730,7 +730,6 @@ public class ZallaTec : System.Web.Services.WebService
 
                 #region Save Transaction Response
                 TransactionResponse objTransResponse = new TransactionResponse();
-                new DataSet();
                 string AUTH_CODE = string.Empty;
                 string TransactionID = ResponseFields[0];
                 string FIELD_1 = ResponseFields[1];
@@ -828,7 +827,6 @@ public class ZallaTec : System.Web.Services.WebService
                     ResponseStatus = "1";
                 }
                 CLSProduct objproduct = new CLSProduct();
-                new DataSet();
                 objproduct.Master_Details(strUpdateorder, STATUS_MESG, ResponseStatus, ORDER_ID, string.Empty, string.Empty, "UpdateClientOrderList");
 
                 #endregion
@@ -876,7 +874,6 @@ public class ZallaTec : System.Web.Services.WebService
                 #region Save Transaction Response
 
                 TransactionResponse objTransResponse = new TransactionResponse();
-                new DataSet();
                 string AUTH_CODE = string.Empty;
                 string TransactionID = ResponseFieldsRes[0];
                 string FIELD_1 = ResponseFieldsRes[1];
@@ -975,7 +972,6 @@ public class ZallaTec : System.Web.Services.WebService
                     ResponseStatusp1 = "1";
                 }
                 CLSProduct objproduct = new CLSProduct();
-                new DataSet();
                 objproduct.Master_Details(strUpdateorder, STATUS_MESG, ResponseStatusp1, ORDER_ID, string.Empty, string.Empty, "UpdateClientOrderList");
 
                 #endregion
@@ -1076,10 +1072,9 @@ public class ZallaTec : System.Web.Services.WebService
                     string name = myds.Tables[1].Rows[i]["ProductName"].ToString();
                     string quan = myds.Tables[1].Rows[i]["quantity"].ToString();
                     string PPrice = myds.Tables[1].Rows[i]["PPrice"].ToString();
-                    string TUnit = myds.Tables[1].Rows[i]["total"].ToString();
                     Double d = Convert.ToDouble(PPrice);
                     Double d1 = Convert.ToDouble(quan);
-                    Double v = Convert.ToDouble(d * d1);
+                    Double v = d * d1;
 
                     html = html + "<tr><td style='text-align: left; padding: 3px; font-family:Arial, Helvetica, sans-serif; font-size:12px;'>" + name + "</td><td style='text-align: right; padding: 3px; font-family:Arial, Helvetica, sans-serif; font-size:12px;'>" + quan + "</td><td  style='text-align: right; padding: 3px; font-family:Arial, Helvetica, sans-serif; font-size:12px;'>" + PPrice + "</td><td   style='text-align: right; padding: 3px; font-family:Arial, Helvetica, sans-serif; font-size:12px;'>" + v.ToString("0.00") + "</td></tr>";
                 }

@@ -121,7 +121,7 @@ public partial class Admin_Category : System.Web.UI.Page
             {
                 if (((CheckBox)gr.FindControl("Chk_Delete")).Checked)
                 {
-                    Ids = Ids + ((Label)gr.FindControl("lblSC_Id")).Text.ToString() + ",";
+                    Ids = Ids + ((Label)gr.FindControl("lblSC_Id")).Text + ",";
                 }
             }
             // Ids stays empty only when no box is checked, and then the database is not called.

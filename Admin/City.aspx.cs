@@ -136,7 +136,7 @@ public partial class Admin_City : System.Web.UI.Page
             {
                 if (((CheckBox)gr.FindControl("Chk_Delete")).Checked)
                 {
-                    Ids = Ids + ((Label)gr.FindControl("lblCity_Id")).Text.ToString() + ",";
+                    Ids = Ids + ((Label)gr.FindControl("lblCity_Id")).Text + ",";
                 }
             }
             // Empty only when no box is checked, and then the database is not called.

@@ -30,9 +30,9 @@ public partial class Admin_ForgotPassword : System.Web.UI.Page
                 {
                     if (ds.Tables[0].Rows.Count > 0)
                     {
-                        string pass = args[2].ToString();
+                        string pass = args[2];
                         lblmsg.ForeColor = System.Drawing.Color.White;
-                        lblmsg.Text = args[1].ToString() ;
+                        lblmsg.Text = args[1];
                         string emailvalid = MailBodyClient(txtuName.Text, txtemail.Text, pass);
                         if (emailvalid != "success")
                         {
@@ -42,7 +42,7 @@ public partial class Admin_ForgotPassword : System.Web.UI.Page
                     }
                     else
                     {
-                        lblmsg.Text = args[2].ToString();
+                        lblmsg.Text = args[2];
 
                     }
                 }

@@ -69,7 +69,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
             {
                 if (((CheckBox)GV.FindControl("Chk_Delete")).Checked)
                 {
-                    Ids += ((Label)GV.FindControl("lblNE_Id")).Text.ToString() + ",";
+                    Ids += ((Label)GV.FindControl("lblNE_Id")).Text + ",";
                 }
             }
             if (Ids == "")
@@ -133,13 +133,10 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
         {
             DataSet ds = new DataSet();
             Cls_NewsEvent NE_Obj = new Cls_NewsEvent();
-            ClsCommon CommonCls = new ClsCommon();
             string extension = string.Empty;
 
             if (imgUpload.HasFile)
             {
-                string FileName1 = string.Empty;
-
                 string fileName = imgUpload.PostedFile.FileName;
                 if (fileName != string.Empty)
                 {
@@ -160,7 +157,7 @@ public partial class Admin_NewsEvent : System.Web.UI.Page
 
             if (imgUpload.PostedFile.FileName == "" && hl1.Text != "")
             {
-                extension = System.IO.Path.GetExtension(hl1.Text).ToLower(); ;
+                extension = System.IO.Path.GetExtension(hl1.Text).ToLower();
             }
 
             ds = NE_Obj.NewsEvent_SaveUpdateEdit(id, txtTitle.Text.Trim(), extension, txtDt.Text.Trim(), txtDisc.Text, Session["UserId"].ToString(), Mode);

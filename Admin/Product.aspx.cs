@@ -46,7 +46,7 @@ public partial class Admin_Product : System.Web.UI.Page
                             if (!GCode)
                             {
                                 reader.Read();
-                                Latitude = reader.Value.ToString();
+                                Latitude = reader.Value;
                                 GCode = true;
                             }
 
@@ -57,7 +57,7 @@ public partial class Admin_Product : System.Web.UI.Page
                             if (!GCode1)
                             {
                                 reader.Read();
-                                Longitude = reader.Value.ToString();
+                                Longitude = reader.Value;
 
                                 GCode1 = true;
                             }
@@ -334,8 +334,6 @@ public partial class Admin_Product : System.Web.UI.Page
             string OriginalPDFFileName = "";
             if (FU_IMG.HasFile)
             {
-                string FileName1 = string.Empty;
-
                 string fileName = FU_IMG.PostedFile.FileName;
                 if (fileName != string.Empty)
                 {
@@ -353,8 +351,6 @@ public partial class Admin_Product : System.Web.UI.Page
 
             if (FU_PDF.HasFile)
             {
-                string FileName1 = string.Empty;
-
                 string fileName = FU_PDF.PostedFile.FileName;
                 if (fileName != string.Empty)
                 {

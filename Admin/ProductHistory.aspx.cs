@@ -210,7 +210,7 @@ public partial class Admin_ProductHistory : System.Web.UI.Page
                 {
                     // Ticked ids are joined with commas, for example "3,8,12,", and the trailing
                     // comma is removed before the delete.
-                    str = str + ((Label)grdrow.FindControl("lblPrd_Id")).Text.ToString() + ",";
+                    str = str + ((Label)grdrow.FindControl("lblPrd_Id")).Text + ",";
                 }
             }
 

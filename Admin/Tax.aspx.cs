@@ -47,7 +47,7 @@ public partial class Admin_Tax : System.Web.UI.Page
                     string[] RtnVal = ds.Tables[0].Rows[0][0].ToString().Split('~');
                     if (RtnVal[1] != "")
                     {
-                        lblTaxId.Text = RtnVal[1].ToString();
+                        lblTaxId.Text = RtnVal[1];
                     }
                     else
                     {
