@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 
 /// <summary>
